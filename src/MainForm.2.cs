@@ -242,7 +242,8 @@ namespace ChargerStudio
 
 		private void MainFormFormClosing(object sender, FormClosingEventArgs e)
 		{
-			MainForm_Close();
+			// Application.Exit in MainForm_Close raises this event again; that call must not recurse.
+			if (e.CloseReason != CloseReason.ApplicationExitCall) MainForm_Close();
 		}
 
 		private void MainForm_Close()

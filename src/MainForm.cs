@@ -7,6 +7,7 @@ using System.Threading;
 using System.IO.Ports;
 using ZedGraph;
 using System.Drawing.Drawing2D;
+using Label = System.Windows.Forms.Label;
 
 namespace ChargerStudio
 {
