@@ -102,21 +102,21 @@ namespace ChargerStudio
 			this.zedGraphControl1 = new ZedGraph.ZedGraphControl();
 			this.tabControl1 = new System.Windows.Forms.TabControl();
 			this.CfgTab1 = new System.Windows.Forms.TabPage();
-			this.NICDconfigGrid = new System.Windows.Forms.DataGridView();
+			this.NICDconfigGrid = new ChargerStudio.NewRowGrid();
 			this.CfgTab2 = new System.Windows.Forms.TabPage();
-			this.NIMHconfigGrid = new System.Windows.Forms.DataGridView();
+			this.NIMHconfigGrid = new ChargerStudio.NewRowGrid();
 			this.CfgTab3 = new System.Windows.Forms.TabPage();
-			this.LIPOconfigGrid = new System.Windows.Forms.DataGridView();
+			this.LIPOconfigGrid = new ChargerStudio.NewRowGrid();
 			this.CfgTab4 = new System.Windows.Forms.TabPage();
-			this.LIIOconfigGrid = new System.Windows.Forms.DataGridView();
+			this.LIIOconfigGrid = new ChargerStudio.NewRowGrid();
 			this.CfgTab5 = new System.Windows.Forms.TabPage();
-			this.LIFEconfigGrid = new System.Windows.Forms.DataGridView();
+			this.LIFEconfigGrid = new ChargerStudio.NewRowGrid();
 			this.CfgTab6 = new System.Windows.Forms.TabPage();
-			this.PBconfigGrid = new System.Windows.Forms.DataGridView();
+			this.PBconfigGrid = new ChargerStudio.NewRowGrid();
 			this.CfgTab7 = new System.Windows.Forms.TabPage();
-			this.RAMconfigGrid = new System.Windows.Forms.DataGridView();
+			this.RAMconfigGrid = new ChargerStudio.NewRowGrid();
 			this.CfgTab8 = new System.Windows.Forms.TabPage();
-			this.GLOBALconfigGrid = new System.Windows.Forms.DataGridView();
+			this.GLOBALconfigGrid = new ChargerStudio.NewRowGrid();
 			this.VbatCheck = new System.Windows.Forms.CheckBox();
 			this.IchCheck = new System.Windows.Forms.CheckBox();
 			this.IdisCheck = new System.Windows.Forms.CheckBox();
@@ -134,21 +134,21 @@ namespace ChargerStudio
 			this.tabPage12 = new System.Windows.Forms.TabPage();
 			this.tabPage5 = new System.Windows.Forms.TabPage();
 			this.tabPage4 = new System.Windows.Forms.TabPage();
-			this.DataGrid1 = new System.Windows.Forms.DataGridView();
-			this.DataGrid2 = new System.Windows.Forms.DataGridView();
+			this.DataGrid1 = new ChargerStudio.NewRowGrid();
+			this.DataGrid2 = new ChargerStudio.NewRowGrid();
 			this.label11 = new System.Windows.Forms.Label();
 			this.XValueBox = new System.Windows.Forms.TextBox();
 			this.GetSampleButton = new System.Windows.Forms.Button();
 			this.WriteCalibButton = new System.Windows.Forms.Button();
 			this.ClearButton = new System.Windows.Forms.Button();
-			this.DataGrid4 = new System.Windows.Forms.DataGridView();
-			this.DataGrid3 = new System.Windows.Forms.DataGridView();
+			this.DataGrid4 = new ChargerStudio.NewRowGrid();
+			this.DataGrid3 = new ChargerStudio.NewRowGrid();
 			this.GetSample1Button = new System.Windows.Forms.Button();
 			this.WriteMultiCalibButton = new System.Windows.Forms.Button();
 			this.ClearButton2 = new System.Windows.Forms.Button();
-			this.DataGrid6 = new System.Windows.Forms.DataGridView();
+			this.DataGrid6 = new ChargerStudio.NewRowGrid();
 			this.SafeKalibButton = new System.Windows.Forms.Button();
-			this.DataGrid5 = new System.Windows.Forms.DataGridView();
+			this.DataGrid5 = new ChargerStudio.NewRowGrid();
 			this.label14 = new System.Windows.Forms.Label();
 			this.XValueBox2 = new System.Windows.Forms.TextBox();
 			this.AutoKalibButton = new System.Windows.Forms.Button();
@@ -370,9 +370,11 @@ namespace ChargerStudio
 			// 
 			// VbatBoxx
 			// 
+			this.VbatBoxx.AutoSize = false;
 			this.VbatBoxx.Name = "VbatBoxx";
 			this.VbatBoxx.ReadOnly = true;
 			this.VbatBoxx.Size = new System.Drawing.Size(70, 25);
+			this.VbatBoxx.Text = "0.0 V";
 			// 
 			// toolStripLabel2
 			// 
@@ -381,9 +383,11 @@ namespace ChargerStudio
 			// 
 			// IchBoxx
 			// 
+			this.IchBoxx.AutoSize = false;
 			this.IchBoxx.Name = "IchBoxx";
 			this.IchBoxx.ReadOnly = true;
 			this.IchBoxx.Size = new System.Drawing.Size(70, 25);
+			this.IchBoxx.Text = "0.0 A";
 			// 
 			// toolStripLabel3
 			// 
@@ -392,9 +396,11 @@ namespace ChargerStudio
 			// 
 			// IdisBoxx
 			// 
+			this.IdisBoxx.AutoSize = false;
 			this.IdisBoxx.Name = "IdisBoxx";
 			this.IdisBoxx.ReadOnly = true;
 			this.IdisBoxx.Size = new System.Drawing.Size(70, 25);
+			this.IdisBoxx.Text = "0.0 A";
 			// 
 			// toolStripLabel4
 			// 
@@ -403,9 +409,11 @@ namespace ChargerStudio
 			// 
 			// VinpBoxx
 			// 
+			this.VinpBoxx.AutoSize = false;
 			this.VinpBoxx.Name = "VinpBoxx";
 			this.VinpBoxx.ReadOnly = true;
 			this.VinpBoxx.Size = new System.Drawing.Size(70, 25);
+			this.VinpBoxx.Text = "0.0 V";
 			// 
 			// toolStripLabel5
 			// 
@@ -414,9 +422,11 @@ namespace ChargerStudio
 			// 
 			// TempBoxx
 			// 
+			this.TempBoxx.AutoSize = false;
 			this.TempBoxx.Name = "TempBoxx";
 			this.TempBoxx.ReadOnly = true;
 			this.TempBoxx.Size = new System.Drawing.Size(70, 25);
+			this.TempBoxx.Text = "0.0 °C";
 			// 
 			// toolStripSeparator5
 			// 
@@ -433,9 +443,11 @@ namespace ChargerStudio
 			// 
 			// CapacityBoxx
 			// 
+			this.CapacityBoxx.AutoSize = false;
 			this.CapacityBoxx.Name = "CapacityBoxx";
 			this.CapacityBoxx.ReadOnly = true;
 			this.CapacityBoxx.Size = new System.Drawing.Size(80, 25);
+			this.CapacityBoxx.Text = "0 mAh";
 			// 
 			// toolStrip1
 			// 
@@ -466,9 +478,11 @@ namespace ChargerStudio
 			// 
 			// Vcell1Boxx
 			// 
+			this.Vcell1Boxx.AutoSize = false;
 			this.Vcell1Boxx.Name = "Vcell1Boxx";
 			this.Vcell1Boxx.ReadOnly = true;
 			this.Vcell1Boxx.Size = new System.Drawing.Size(70, 25);
+			this.Vcell1Boxx.Text = "0.0 V";
 			// 
 			// toolStripLabel7
 			// 
@@ -477,9 +491,11 @@ namespace ChargerStudio
 			// 
 			// Vcell2Boxx
 			// 
+			this.Vcell2Boxx.AutoSize = false;
 			this.Vcell2Boxx.Name = "Vcell2Boxx";
 			this.Vcell2Boxx.ReadOnly = true;
 			this.Vcell2Boxx.Size = new System.Drawing.Size(70, 25);
+			this.Vcell2Boxx.Text = "0.0 V";
 			// 
 			// toolStripLabel8
 			// 
@@ -488,9 +504,11 @@ namespace ChargerStudio
 			// 
 			// Vcell3Boxx
 			// 
+			this.Vcell3Boxx.AutoSize = false;
 			this.Vcell3Boxx.Name = "Vcell3Boxx";
 			this.Vcell3Boxx.ReadOnly = true;
 			this.Vcell3Boxx.Size = new System.Drawing.Size(70, 25);
+			this.Vcell3Boxx.Text = "0.0 V";
 			// 
 			// toolStripLabel9
 			// 
@@ -499,9 +517,11 @@ namespace ChargerStudio
 			// 
 			// Vcell4Boxx
 			// 
+			this.Vcell4Boxx.AutoSize = false;
 			this.Vcell4Boxx.Name = "Vcell4Boxx";
 			this.Vcell4Boxx.ReadOnly = true;
 			this.Vcell4Boxx.Size = new System.Drawing.Size(70, 25);
+			this.Vcell4Boxx.Text = "0.0 V";
 			// 
 			// toolStripLabel10
 			// 
@@ -510,9 +530,11 @@ namespace ChargerStudio
 			// 
 			// Vcell5Boxx
 			// 
+			this.Vcell5Boxx.AutoSize = false;
 			this.Vcell5Boxx.Name = "Vcell5Boxx";
 			this.Vcell5Boxx.ReadOnly = true;
 			this.Vcell5Boxx.Size = new System.Drawing.Size(70, 25);
+			this.Vcell5Boxx.Text = "0.0 V";
 			// 
 			// toolStripLabel11
 			// 
@@ -521,9 +543,11 @@ namespace ChargerStudio
 			// 
 			// Vcell6Boxx
 			// 
+			this.Vcell6Boxx.AutoSize = false;
 			this.Vcell6Boxx.Name = "Vcell6Boxx";
 			this.Vcell6Boxx.ReadOnly = true;
 			this.Vcell6Boxx.Size = new System.Drawing.Size(70, 25);
+			this.Vcell6Boxx.Text = "0.0 V";
 			// 
 			// toolStripSeparator6
 			// 
