@@ -1454,6 +1454,7 @@ namespace ChargerStudio
 			this.DataGrid6.Name = "DataGrid6";
 			this.DataGrid6.Size = new System.Drawing.Size(350, 200);
 			this.DataGrid6.TabIndex = 5;
+			this.DataGrid6.CellEndEdit += new System.Windows.Forms.DataGridViewCellEventHandler(this.DataGrid6CellEndEdit);
 			// 
 			// SafeKalibButton
 			// 

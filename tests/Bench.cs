@@ -1,8 +1,10 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -53,6 +55,15 @@ namespace ChargerStudio.Tests
 		public string State(string name)
 		{
 			return File.ReadAllText(Path.Combine(StateDir, name));
+		}
+
+		/// <summary>The numbers of one entry of a stand-in's JSON state, in order.</summary>
+		public double[] Numbers(string file, string key)
+		{
+			string json = State(file);
+			int at = json.IndexOf("\"" + key + "\":");
+			string value = Regex.Match(json.Substring(at + key.Length + 3), @"^\s*(\[[^\]]*(\]\s*,\s*\[[^\]]*)*\]|[-0-9.e]+)").Value;
+			return Regex.Matches(value, @"-?[0-9.]+(e-?[0-9]+)?").Cast<Match>().Select(m => double.Parse(m.Value, CultureInfo.InvariantCulture)).ToArray();
 		}
 
 		public byte[] Image(string name)
@@ -107,6 +118,11 @@ namespace ChargerStudio.Tests
 			if (error != null) throw error;
 		}
 
+		public bool Running
+		{
+			get { return ui.IsAlive; }
+		}
+
 		public T Get<T>(string name)
 		{
 			return (T)typeof(MainForm).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(Form);
@@ -139,6 +155,46 @@ namespace ChargerStudio.Tests
 			{
 				object c = Get<object>(name);
 				if (c is ToolStripItem) ((ToolStripItem)c).PerformClick(); else ((Button)c).PerformClick();
+			}));
+		}
+
+		public string Cell(string grid, int row, int column)
+		{
+			return Ui(() => Convert.ToString(Get<DataGridView>(grid).Rows[row].Cells[column].Value));
+		}
+
+		public void Check(string name, bool on = true)
+		{
+			Ui(() => Get<CheckBox>(name).Checked = on);
+		}
+
+		/// <summary>Raises a control's own event the way the user's action does (DropDown, Scroll).</summary>
+		public void Raise(string name, string method)
+		{
+			Ui(() => Get<Control>(name).GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Get<Control>(name), new object[] { EventArgs.Empty }));
+		}
+
+		public void WaitDetected()
+		{
+			WaitFor(() => Text("StatusLabel1").StartsWith("Charger:"));
+			WaitFor(() => !Get<Thread>("DetectThread").IsAlive);
+		}
+
+		public void Play()
+		{
+			Click("PlayButton");
+			WaitFor(() => Ui(() => Get<float[]>("Values")[4]) > 1);
+		}
+
+		/// <summary>Answers the open or save dialog with this path.</summary>
+		public static void Dialog(string path)
+		{
+			Form dialog = null;
+			WaitFor(() => (dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm")) != null);
+			dialog.Invoke((Action)(() =>
+			{
+				dialog.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+				dialog.Controls.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
 			}));
 		}
 
