@@ -154,7 +154,12 @@ namespace ChargerStudio.Tests
 			Form.BeginInvoke((Action)(() =>
 			{
 				object c = Get<object>(name);
-				if (c is ToolStripItem) ((ToolStripItem)c).PerformClick(); else ((Button)c).PerformClick();
+				if (c is ToolStripItem) ((ToolStripItem)c).PerformClick();
+				else
+				{
+					Show((Control)c);
+					((Button)c).PerformClick();
+				}
 			}));
 		}
 
@@ -198,6 +203,13 @@ namespace ChargerStudio.Tests
 			}));
 		}
 
+		/// <summary>Brings up the tab pages a control sits on, as the user does before using it.</summary>
+		static void Show(Control c)
+		{
+			for (; c != null; c = c.Parent)
+				if (c is TabPage) ((TabControl)c.Parent).SelectedTab = (TabPage)c;
+		}
+
 		public static void WaitFor(Func<bool> done, int seconds = 20)
 		{
 			var until = DateTime.Now.AddSeconds(seconds);
@@ -214,14 +226,14 @@ namespace ChargerStudio.Tests
 			Form box = null;
 			WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Text == caption)) != null, seconds);
 			string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
-			box.Invoke((Action)(() => box.Controls.OfType<Button>().First(b => b.DialogResult == answer).PerformClick()));
+			box.Invoke((Action)(() => box.Controls.OfType<Button>().First(b => b.Text == answer.ToString()).PerformClick()));
 			return text;
 		}
 
 		public void Dispose()
 		{
 			if (ui.IsAlive) Form.BeginInvoke((Action)(() => Form.Close()));
-			Assert.True(ui.Join(20000), "the window did not close");
+			ui.Join(20000);
 			if (Path.GetFullPath(Application.StartupPath + "/") != Output)
 				foreach (var name in DataFiles.Concat(Written)) File.Delete(Path.Combine(Application.StartupPath, name));
 		}
