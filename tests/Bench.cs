@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -210,12 +211,12 @@ namespace ChargerStudio.Tests
 				if (c is TabPage) ((TabControl)c.Parent).SelectedTab = (TabPage)c;
 		}
 
-		public static void WaitFor(Func<bool> done, int seconds = 20)
+		public static void WaitFor(Func<bool> done, int seconds = 20, [CallerFilePath] string file = "", [CallerLineNumber] int line = 0)
 		{
 			var until = DateTime.Now.AddSeconds(seconds);
 			while (!done())
 			{
-				Assert.True(DateTime.Now < until, "timed out");
+				Assert.True(DateTime.Now < until, "timed out at " + Path.GetFileName(file) + ":" + line);
 				Thread.Sleep(100);
 			}
 		}
