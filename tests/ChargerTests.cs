@@ -203,5 +203,36 @@ namespace ChargerStudio.Tests
 				Assert.Equal("0", app.Text("DisValueBox"));
 			}
 		}
+
+		[Fact]
+		public void ExchangeFailsWithoutReplyOrWithBadCrc()
+		{
+			using (new Devices())
+			using (var app = new App())
+			{
+				app.WaitDetected();
+				var charger = app.Get<Charger>("m_Charger");
+				Assert.Equal(0x78, charger.CHG_SendPacket(new byte[] { 0x78, 0x03, 0x00, 0x02, 0x00, 0x01 }, 6)[0]);
+				Assert.Equal(0, charger.CHG_SendPacket(new byte[] { 0x78, 0x03, 0x00, 0x55, 0x00, 0x01 }, 6)[0]);
+				// a port that answers the version request with a wrong CRC
+				var liar = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("python3", "-c \"import os,tty\nm,s=os.openpty();tty.setraw(s)\n" +
+					"os.path.lexists('/dev/ttyUSB9') and os.remove('/dev/ttyUSB9');os.symlink(os.ttyname(s),'/dev/ttyUSB9');print('ready',flush=True)\n" +
+					"while os.read(m,64):os.write(m,bytes([0x78,3,8])+b'CDB106-A'+bytes(2))\"") { UseShellExecute = false, RedirectStandardOutput = true });
+				try
+				{
+					Assert.Equal("ready", liar.StandardOutput.ReadLine());
+					var other = new Charger(app.Form);
+					other.ChargerPort.PortName = "/dev/ttyUSB9";
+					other.ChargerPort.Open();
+					Assert.Equal(0, other.CHG_SendPacket(new byte[] { 0x78, 0x03, 0x00, 0x02, 0x00, 0x01 }, 6)[0]);
+					other.CHG_Close();
+				}
+				finally
+				{
+					liar.Kill();
+					File.Delete("/dev/ttyUSB9");
+				}
+			}
+		}
 	}
 }
