@@ -56,7 +56,11 @@ namespace ChargerStudio
 			protected override bool SetValue(int rowIndex, object value)
 			{
 				NewRowGrid grid = DataGridView as NewRowGrid;
-				if (grid != null && rowIndex == grid.NewRowIndex) grid.newRow[ColumnIndex] = value;
+				if (grid != null && rowIndex == grid.NewRowIndex)
+				{
+					grid.newRow[ColumnIndex] = value;
+					grid.InvalidateCell(ColumnIndex, rowIndex);
+				}
 				return base.SetValue(rowIndex, value);
 			}
 		}
