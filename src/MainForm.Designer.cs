@@ -1883,9 +1883,11 @@ namespace ChargerStudio
 			// FuseBitsBox
 			// 
 			this.FuseBitsBox.CheckOnClick = true;
-			this.FuseBitsBox.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.FuseBitsBox.FormattingEnabled = true;
+			this.FuseBitsBox.IntegralHeight = false;
+			this.FuseBitsBox.Location = new System.Drawing.Point(6, 19);
 			this.FuseBitsBox.Name = "FuseBitsBox";
+			this.FuseBitsBox.Size = new System.Drawing.Size(238, 535);
 			this.FuseBitsBox.TabIndex = 0;
 			// 
 			// timer1
