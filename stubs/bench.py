@@ -12,7 +12,7 @@ PWM it was sent, and the meter reads that current; flash pages, EEPROM and fuses
 written. With --state DIR the state is written out after every change (charger.json, charger.bin,
 avr.json, avr-flash.bin, avr-eeprom.bin), so a run can be compared with what was sent.
 """
-import argparse, json, os, struct, sys, termios, threading, time, tty
+import argparse, json, os, struct, termios, threading, time, tty
 
 CRC_LO = [0x0000, 0xC0C1, 0xC181, 0x0140, 0xC301, 0x03C0, 0x0280, 0xC241,
           0xC601, 0x06C0, 0x0780, 0xC741, 0x0500, 0xC5C1, 0xC481, 0x0440]
@@ -44,7 +44,7 @@ class Port:
         if os.path.lexists(link):
             os.remove(link)
         os.symlink(os.ttyname(self.slave), link)
-        self.link, self.speed = link, getattr(termios, 'B%d' % baud)
+        self.speed = getattr(termios, 'B%d' % baud)
 
     def right_speed(self):
         return termios.tcgetattr(self.slave)[5] == self.speed

@@ -32,6 +32,14 @@ namespace ChargerStudio.Tests
 			if (web) WebServer(true);
 		}
 
+		/// <summary>A path in the tests' own temporary folder.</summary>
+		public static string TempFile(string name)
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "chargerstudio-files");
+			Directory.CreateDirectory(folder);
+			return Path.Combine(folder, name);
+		}
+
 		static Process Start(string args)
 		{
 			var info = new ProcessStartInfo("python3", args) { UseShellExecute = false, RedirectStandardOutput = true };

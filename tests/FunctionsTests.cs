@@ -9,13 +9,6 @@ namespace ChargerStudio.Tests
 	/// <summary>J19 the Functions helpers, and the IniFile rules the jobs read their data with.</summary>
 	public class FunctionsTests
 	{
-		static string Temp(string name)
-		{
-			string folder = Path.Combine(Path.GetTempPath(), "chargerstudio-files");
-			Directory.CreateDirectory(folder);
-			return Path.Combine(folder, name);
-		}
-
 		[Fact]
 		public void SctDateConvertsBothWays()
 		{
@@ -57,7 +50,7 @@ namespace ChargerStudio.Tests
 		[Fact]
 		public void HexImageRoundTripWithSegmentRecords()
 		{
-			string hex = Temp("round.hex");
+			string hex = Devices.TempFile("round.hex");
 			var data = new Globals.Binardata { buff = Enumerable.Range(0, 70000).Select(i => (byte)(i * 13)).ToArray(), n = 70000 };
 			Functions.BinToHex(data, hex);
 			Assert.Contains(":020000021000EC", File.ReadAllText(hex));
@@ -70,7 +63,7 @@ namespace ChargerStudio.Tests
 		[Fact]
 		public void HexWithBadChecksumIsReportedAndStillLoaded()
 		{
-			string hex = Temp("bad.hex");
+			string hex = Devices.TempFile("bad.hex");
 			File.WriteAllText(hex, ":020000021000EC\r\n:0300100001020300\r\n:00000001FF\r\n");
 			var load = Task.Run(() => Functions.HexToBin(hex));
 			Assert.Equal("Chyba dekodovania vstupneho suboru! 231 0", App.Answer("Chyba!"));
@@ -81,7 +74,7 @@ namespace ChargerStudio.Tests
 		[Fact]
 		public void OtherImageFormats()
 		{
-			string rom = Temp("image.rom"), ini = Temp("image.ini"), tbin = Temp("image.tbin");
+			string rom = Devices.TempFile("image.rom"), ini = Devices.TempFile("image.ini"), tbin = Devices.TempFile("image.tbin");
 			File.WriteAllText(rom, "0000 : 1234\n0001 : ABCD\n");
 			Assert.Equal(new byte[] { 0x34, 0x12, 0xCD, 0xAB }, Functions.RomToBin(rom).buff.Take(4));
 			File.WriteAllText(ini, "[a]\nb=1\n");
@@ -92,13 +85,13 @@ namespace ChargerStudio.Tests
 			var icons = Functions.TbinToBin(tbin);
 			Assert.Equal(new byte[] { 7, 8, 9, 5, 6 }, icons.buff.Take(icons.n));
 			Assert.Equal(File.ReadAllBytes(tbin), Functions.BinToBin(tbin).buff.Take(Functions.BinToBin(tbin).n));
-			Assert.Equal(0, Functions.BinToBin(Temp("missing.bin")).n);
+			Assert.Equal(0, Functions.BinToBin(Devices.TempFile("missing.bin")).n);
 		}
 
 		[Fact]
 		public void IniFileReadsAndWritesLikeWindows()
 		{
-			string path = Temp("settings.ini");
+			string path = Devices.TempFile("settings.ini");
 			File.Delete(path);
 			var ini = new IniFile(path);
 			Assert.Equal("", ini.IniReadValue("kalib", "vbat"));
@@ -108,7 +101,7 @@ namespace ChargerStudio.Tests
 			Assert.Equal("24,576", ini.IniReadValue("KALIB", "VBat"));
 			Assert.Equal("", ini.IniReadValue("kalib", "vcell2"));
 			Assert.Equal("", ini.IniReadValue("missing", "vbat"));
-			Assert.Equal("", new IniFile(Temp("missing.ini")).IniReadValue("kalib", "vbat"));
+			Assert.Equal("", new IniFile(Devices.TempFile("missing.ini")).IniReadValue("kalib", "vbat"));
 			Assert.Equal("", new IniFile("").IniReadValue("kalib", "vbat"));
 			ini.IniWriteValue("kalib", "vbat", "25");
 			Assert.Equal("25", ini.IniReadValue("kalib", "vbat"));

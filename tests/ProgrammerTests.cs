@@ -11,14 +11,11 @@ namespace ChargerStudio.Tests
 	/// <summary>J14 to J16 the AVR programmer's buttons, J18 its calls without a button.</summary>
 	public class ProgrammerTests
 	{
-		static readonly string Folder = Path.Combine(Path.GetTempPath(), "chargerstudio-files");
-
 		/// <summary>An Intel HEX file of count made-up bytes.</summary>
 		static string HexFile(string name, int count, int seed)
 		{
-			Directory.CreateDirectory(Folder);
 			var data = new Globals.Binardata { buff = Enumerable.Range(0, count).Select(i => (byte)(i * seed + 1)).ToArray(), n = count };
-			string path = Path.Combine(Folder, name);
+			string path = Devices.TempFile(name);
 			Functions.BinToHex(data, path);
 			return path;
 		}
@@ -62,7 +59,7 @@ namespace ChargerStudio.Tests
 		public void WriteAllProgramsFusesFlashAndEepromFromTheChosenFiles()
 		{
 			string flash = HexFile("program.hex", 1000, 7), eeprom = HexFile("data.eep", 37, 3);
-			string fuses = Path.Combine(Folder, "fuses.fsb");
+			string fuses = Devices.TempFile("fuses.fsb");
 			File.WriteAllText(fuses, "[FuseBits]\r\nfuse0=0\r\nfuse1=1\r\nfuse9=0\r\n");
 			using (var devices = new Devices())
 			using (var app = new App())
@@ -93,7 +90,7 @@ namespace ChargerStudio.Tests
 
 				// J18: the calls without a button read the chip back into HEX files.
 				var programmer = app.Get<AvrProgrammer>("m_AvrProgrammer");
-				string back = Path.Combine(Folder, "back.hex");
+				string back = Devices.TempFile("back.hex");
 				Assert.True(programmer.PRG_ReadFlash(back, 128, 32768));
 				Assert.Equal(devices.Image("avr-flash.bin"), Functions.HexToBin(back).buff.Take(32768));
 				Assert.True(programmer.PRG_ReadEeprom(back, 4, 1024));
