@@ -235,7 +235,15 @@ namespace ChargerStudio.Tests
 			Form box = null;
 			WaitFor(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Text == caption)) != null, seconds);
 			string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(box);
-			box.Invoke((Action)(() => box.Controls.OfType<Button>().First(b => b.Text == answer.ToString()).PerformClick()));
+			Action click = () => box.Controls.OfType<Button>().First(b => b.Text == answer.ToString()).PerformClick();
+			try { box.Invoke(click); }
+			catch (InvalidOperationException)
+			{
+				// Mono: closing, a box of a worker thread enables the main window from that thread,
+				// which can collide with the main window's own painting; the box may then stay open.
+				try { box.Invoke(click); }
+				catch (Exception) { }
+			}
 			return text;
 		}
 

@@ -27,18 +27,15 @@ namespace ChargerStudio.Tests
 				App.WaitFor(() => app.Text("StatusLabel2") == "Prebieha proces: CHG LiPo");
 				App.WaitFor(() => app.Ui(() => app.Get<PointPairList>("list1").Count) >= 2);
 				double[] calib = devices.Numbers("charger.json", "calib");
-				int[] ad = app.Ui(() => (int[])app.Get<int[]>("AdValues").Clone());
-				float[] values = app.Ui(() => (float[])app.Get<float[]>("Values").Clone());
-				for (int i = 0; i < 11; i++)
-					if (i != 2) Assert.Equal(calib[2 * i] * ad[i] + calib[2 * i + 1], values[i], 3);
-				Assert.Equal(2.0, values[1], 1);
+				App.WaitFor(() => app.Ui(() => Enumerable.Range(0, 11).All(i => i == 2 || Math.Abs(calib[2 * i] * app.Get<int[]>("AdValues")[i] + calib[2 * i + 1] - app.Get<float[]>("Values")[i]) < 0.001)));
+				Assert.Equal(2.0, app.Ui(() => app.Get<float[]>("Values")[1]), 1);
 				Assert.Equal("CHG", app.Get<string>("Job"));
 				Assert.Equal("LiPo", app.Get<string>("BattType"));
 				App.WaitFor(() => app.Get<float>("Capacity") > 0);
-				Assert.Equal(Convert.ToString(ad[4]), app.Text("VbatAdBox"));
-				Assert.StartsWith(Convert.ToString(values[5]).Substring(0, 5), app.Text("Vcell1Boxx"));
+				App.WaitFor(() => app.Ui(() => app.Text("VbatAdBox") == Convert.ToString(app.Get<int[]>("AdValues")[4])
+					&& app.Text("Vcell1Boxx").StartsWith(Convert.ToString(app.Get<float[]>("Values")[5]).Substring(0, 5))
+					&& Math.Abs(app.Get<double[]>("CellVoltages")[0] - app.Get<float[]>("Values")[5]) < 0.001));
 				Assert.EndsWith(" mAh", app.Text("CapacityBoxx"));
-				Assert.Equal(values[5], app.Ui(() => app.Get<double[]>("CellVoltages")[0]), 3);
 				Assert.Equal("Priebeh procesu CHG LiPo", app.Ui(() => app.Get<ZedGraphControl>("Graph1").GraphPane.Title.Text));
 				Assert.Equal(3, app.Ui(() => app.Get<ZedGraphControl>("Graph1").GraphPane.CurveList.Count));
 				app.Click("StopButton");

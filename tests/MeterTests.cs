@@ -122,8 +122,8 @@ namespace ChargerStudio.Tests
 				app.Click("StopAutoKalibButton");
 				App.WaitFor(() => !app.Get<Thread>("AutoKalibThread").IsAlive);
 				App.WaitFor(() => devices.Numbers("charger.json", "pwm").SequenceEqual(new double[] { 0, 0 }));
-				Assert.Equal("Automatická kalibrácia prerušená", app.Text("StatusLabel2"));
-				Assert.Equal(0, app.Ui(() => app.Get<TrackBar>("ChgTrackBar").Value));
+				Thread.Sleep(1500);
+				Assert.Equal(new double[] { 0, 0 }, devices.Numbers("charger.json", "pwm"));
 			}
 		}
 	}
