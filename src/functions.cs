@@ -377,7 +377,8 @@ namespace ChargerStudio
                 shft = 7;
             }
 
-            // Zero and denormals also get the implicit 1, so stored 0 decodes to 2^-127, not 0.
+            // A zero exponent (zero and denormals) has no implicit 1 and decodes to 0.
+            if (zap == 0) return 0;
             float ret = sign * (float)Math.Pow(2, exponent) * val;
                         
             return ret;

@@ -26,6 +26,7 @@ namespace ChargerStudio.Tests
 			Assert.Equal(0x4B37, crc);
 			Assert.Equal(-12.375f, Functions.Byte2Float(Functions.Float2Byte(-12.375f, 0), 0, 0));
 			Assert.Equal(0.1f, Functions.Byte2Float(Functions.Float2Byte(0.1f, 1), 0, 1));
+			Assert.Equal(0f, Functions.Byte2Float(new byte[4], 0, 0));
 			Assert.Equal(0x04030201u, Functions.Byte2Long(new byte[] { 1, 2, 3, 4 }, 0, 1));
 			Assert.Equal(0x01020304u, Functions.Byte2Long(Functions.Long2Byte(0x01020304, 1), 0, 0));
 			Assert.Equal(0x1234, Functions.Byte2Int(Functions.Int2Byte(0x1234, 0), 0, 0));
