@@ -457,67 +457,65 @@ namespace ChargerStudio
 
 			try
 			{
-				// Substring(0, 5) throws when the formatted value is shorter than five characters.
-				// The catch then skips every remaining box in this block for this tick. Values at
-				// or below 0.001 bypass it with a fixed text.
+				// Each value is cut to five characters; a shorter one is shown whole. Values at or
+				// below 0.001 show a fixed text.
 				if (Values[3] > 0.001)
-					TempBoxx.Text = System.Convert.ToString(Values[3]).Substring(0, 5)+" °C";
+					TempBoxx.Text = System.Convert.ToString(Values[3]).PadRight(5).Substring(0, 5).TrimEnd()+" °C";
 				else
 					TempBoxx.Text = "0.0 °C";
 
 				if (Values[4] > 0.001)
-					VbatBoxx.Text = System.Convert.ToString(Values[4]).Substring(0, 5)+" V";
+					VbatBoxx.Text = System.Convert.ToString(Values[4]).PadRight(5).Substring(0, 5).TrimEnd()+" V";
 				else
 					VbatBoxx.Text = "0.0 V ";
 
 				if (Values[1] > 0.001)
-					IchBoxx.Text = System.Convert.ToString(Values[1]).Substring(0, 5)+" A";
+					IchBoxx.Text = System.Convert.ToString(Values[1]).PadRight(5).Substring(0, 5).TrimEnd()+" A";
 				else
 					IchBoxx.Text = "0.0 A";
 
 				if (Values[2] > 0.001)
-					IdisBoxx.Text = System.Convert.ToString(Values[2]).Substring(0, 5)+" A";
+					IdisBoxx.Text = System.Convert.ToString(Values[2]).PadRight(5).Substring(0, 5).TrimEnd()+" A";
 				else
 					IdisBoxx.Text = "0.0 A";
 
 				if (Values[0] > 0.001)
-					VinpBoxx.Text = System.Convert.ToString(Values[0]).Substring(0, 5)+" V";
+					VinpBoxx.Text = System.Convert.ToString(Values[0]).PadRight(5).Substring(0, 5).TrimEnd()+" V";
 				else
 					VinpBoxx.Text = "0.0 V";
 
 				if (Values[5] > 0.001)
-					Vcell1Boxx.Text = System.Convert.ToString(Values[5]).Substring(0, 5)+" V";
+					Vcell1Boxx.Text = System.Convert.ToString(Values[5]).PadRight(5).Substring(0, 5).TrimEnd()+" V";
 				else
 					Vcell1Boxx.Text = "0.0 V";
 
 				if (Values[6] > 0.001)
-					Vcell2Boxx.Text = System.Convert.ToString(Values[6]).Substring(0, 5)+" V";
+					Vcell2Boxx.Text = System.Convert.ToString(Values[6]).PadRight(5).Substring(0, 5).TrimEnd()+" V";
 				else
 					Vcell2Boxx.Text = "0.0 V";
 
 				if (Values[7] > 0.001)
-					Vcell3Boxx.Text = System.Convert.ToString(Values[7]).Substring(0, 5)+" V";
+					Vcell3Boxx.Text = System.Convert.ToString(Values[7]).PadRight(5).Substring(0, 5).TrimEnd()+" V";
 				else
 					Vcell3Boxx.Text = "0.0 V";
 
 				if (Values[8] > 0.001)
-					Vcell4Boxx.Text = System.Convert.ToString(Values[8]).Substring(0, 5)+" V";
+					Vcell4Boxx.Text = System.Convert.ToString(Values[8]).PadRight(5).Substring(0, 5).TrimEnd()+" V";
 				else
 					Vcell4Boxx.Text = "0.0 V";
 
 				if (Values[9] > 0.001)
-					Vcell5Boxx.Text = System.Convert.ToString(Values[9]).Substring(0, 5)+" V";
+					Vcell5Boxx.Text = System.Convert.ToString(Values[9]).PadRight(5).Substring(0, 5).TrimEnd()+" V";
 				else
 					Vcell5Boxx.Text = "0.0 V";
 
 				if (Values[10] > 0.001)
-					Vcell6Boxx.Text = System.Convert.ToString(Values[10]).Substring(0, 5)+" V";
+					Vcell6Boxx.Text = System.Convert.ToString(Values[10]).PadRight(5).Substring(0, 5).TrimEnd()+" V";
 				else
 					Vcell6Boxx.Text = "0.0 V";
 			}
 			catch
 			{
-				// Kratky retazec hodnoty, Substring zlyha
 			}
 
 			if (Running != 0)

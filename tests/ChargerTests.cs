@@ -127,6 +127,23 @@ namespace ChargerStudio.Tests
 		}
 
 		[Fact]
+		public void ShortValueInTheTopStripAndTheBoxesAfterIt()
+		{
+			using (var devices = new Devices())
+			using (var app = new App())
+			{
+				app.WaitDetected();
+				app.Check("IchCheck");
+				app.Ui(() => { var g = app.Get<DataGridView>("DataGrid1"); g.Rows[0].Cells[1].Value = "0"; g.Rows[1].Cells[1].Value = "5,04"; });
+				app.Click("WriteCalibButton");
+				App.WaitFor(() => devices.Numbers("charger.json", "calib")[3] > 5);
+				app.Play();
+				App.WaitFor(() => app.Ui(() => app.Get<float[]>("Values")[1] == 5.04f && app.Text("IchBoxx") == "5,04 A"
+					&& app.Text("Vcell6Boxx") == Convert.ToString(app.Get<float[]>("Values")[10]).Substring(0, 5) + " V"));
+			}
+		}
+
+		[Fact]
 		public void LeastSquaresOfTheSamples()
 		{
 			using (new Devices("--charger none"))
