@@ -10,6 +10,8 @@ namespace ChargerStudio
         // Deklaracie premennych a inic. serial port
         public MainForm m_MainForm;
         public System.IO.Ports.SerialPort ProgrammerPort = new System.IO.Ports.SerialPort();
+        // True when the last packet got no valid reply; the memory reads stop on it.
+        bool PacketFailed = false;
         public AvrProgrammer(MainForm mm)
         { m_MainForm = mm; }
 
@@ -87,6 +89,7 @@ namespace ChargerStudio
             byte[] RecvDataTemp = new byte[4096];
             byte[] RecvData = new byte[4096];
             bool TimeoutFlag = false;
+            PacketFailed = true;
 
             if (!PRG_SerialCheck())
             {
@@ -139,9 +142,9 @@ namespace ChargerStudio
             crc = 0xFFFF;
             int recvcrc = 0;
 
-            // The reply is assembled byte by byte across reads; the loop ends only on a valid CRC
-            // or a 2000 ms read timeout, so any malformed reply costs the full timeout before
-            // returning.
+            // The reply is assembled byte by byte across reads; the loop ends only on a valid CRC,
+            // a failed read or a 2000 ms read timeout, so any malformed reply costs the full
+            // timeout before returning.
             do
             {
                 try
@@ -151,6 +154,12 @@ namespace ChargerStudio
                 catch (TimeoutException)
                 {
                     TimeoutFlag = true;
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("Zlyhala komunikácia! Skontrolujte USB port!",
+                                     "Chyba!", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    RecvData[0] = 0; return RecvData;
                 }
 
                 if (!TimeoutFlag)
@@ -183,7 +192,10 @@ namespace ChargerStudio
                         {
                             recvcrc = (RecvData[DataSize + 4] << 8) + RecvData[DataSize + 3];
                             if (crc == recvcrc)
+                            {
+                                PacketFailed = false;
                                 return RecvData;
+                            }
                             // A CRC mismatch clears byte 0 but keeps reading, so a later byte can
                             // still arrive; callers treat byte 0 equal to 0 as failure.
                             RecvData[0] = 0;
@@ -852,6 +864,11 @@ namespace ChargerStudio
                 {
                     d.buff[i] = PRG_ReadEepromByte(i);
                 }
+                if (PacketFailed)
+                {
+                    m_MainForm.Invoke(m_MainForm.m_DelegateUI, 0, 1, "Chyba vyčítania pamäte EEPROM", "", true);
+                    return false;
+                }
                 m_MainForm.Invoke(m_MainForm.m_DelegateUI, bytes * i,
                     Size, "Vyčítavam EEPROM " + Convert.ToString((i * bytes * 100) / Size)
                                                               + "%", "", false);
@@ -884,6 +901,11 @@ namespace ChargerStudio
             for (int i = 0; (bytes * i) < Size; i++)
             {
                   tempbuff = PRG_ReadFlashPage(i, bytes);
+                  if (PacketFailed)
+                  {
+                      m_MainForm.Invoke(m_MainForm.m_DelegateUI, 0, 1, "Chyba vyčítania pamäte FLASH", "", true);
+                      return false;
+                  }
                     for (int count = 0; count < bytes; count++)
                     {
                         d.buff[bytes * i + count] = tempbuff[count];

@@ -178,7 +178,16 @@ namespace ChargerStudio
 			Single Sum = 0.0f;
 
 			for (Int32 index = 1; index < 7; index++)
-				Sum +=  (Single) System.Convert.ToDouble(DataGrid6.Rows[index].Cells[1].Value);
+			{
+				// An empty or unreadable reference adds nothing to the sum.
+				try
+				{
+					Sum +=  (Single) System.Convert.ToDouble(DataGrid6.Rows[index].Cells[1].Value);
+				}
+				catch
+				{
+				}
+			}
 
 			DataGrid6.Rows[0].Cells[2].Value = System.Convert.ToString(Sum);
 		}
@@ -192,7 +201,16 @@ namespace ChargerStudio
 			Single Sum = 0.0f;
 
 			for (Int32 index = 1; index < 7; index++)
-				Sum +=  (Single) System.Convert.ToDouble(DataGrid6.Rows[index].Cells[1].Value);
+			{
+				// An empty or unreadable reference adds nothing to the sum.
+				try
+				{
+					Sum +=  (Single) System.Convert.ToDouble(DataGrid6.Rows[index].Cells[1].Value);
+				}
+				catch
+				{
+				}
+			}
 
 			DataGrid6.Rows[0].Cells[2].Value = System.Convert.ToString(Sum);
 		}
@@ -284,8 +302,9 @@ namespace ChargerStudio
 
 			// Vypocet odchylky merania
 			
+			// Text that is not (yet) a number, such as a lone minus sign, counts as 0.
 			if (XValueBox.Text != "")
-				Ideal = (Single) System.Convert.ToDouble(XValueBox.Text);
+				Single.TryParse(XValueBox.Text, out Ideal);
 
 			if (VbatCheck.Checked == true)
 			{

@@ -194,7 +194,15 @@ namespace ChargerStudio
 			Locker = true;
 			
 			if(ChgValueBox.Text == "") ChgValueBox.Text = "0";
-			m_Charger.CHG_ChargePwm(Convert.ToInt32(ChgValueBox.Text));
+			try
+			{
+				m_Charger.CHG_ChargePwm(Convert.ToInt32(ChgValueBox.Text));
+			}
+			catch
+			{
+				Locker = false;
+				MessageBox.Show("Chybný formát PWM!", "Chyba", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 			
 			Locker = false;
 		}
@@ -205,7 +213,15 @@ namespace ChargerStudio
 			Locker = true;
 			
 			if(DisValueBox.Text == "") DisValueBox.Text = "0";
-			m_Charger.CHG_DischargePwm(Convert.ToInt32(DisValueBox.Text));
+			try
+			{
+				m_Charger.CHG_DischargePwm(Convert.ToInt32(DisValueBox.Text));
+			}
+			catch
+			{
+				Locker = false;
+				MessageBox.Show("Chybný formát PWM!", "Chyba", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 			
 			Locker = false;
 		}
@@ -272,9 +288,9 @@ namespace ChargerStudio
 					{
 						firmware = "CDB106_" + versioninfo + ".hex";
 						
-						webClient.DownloadFile("http://www.dorbetor.example/updates/" + firmware, Application.StartupPath + "/" + firmware);
+						webClient.DownloadFile("http://www.dorbetor.example/updates/" + firmware, Application.StartupPath + "/" + System.IO.Path.GetFileName(firmware));
 						
-						FlashFileBox.Text = Application.StartupPath + "/" + firmware;
+						FlashFileBox.Text = Application.StartupPath + "/" + System.IO.Path.GetFileName(firmware);
 						
 						if(ProgrammingThread != null) ProgrammingThread.Join();
 						ProgrammingThread = new Thread(new ThreadStart(WriteFlash));
@@ -304,6 +320,7 @@ namespace ChargerStudio
 		
 		void PlayButtonClick(object sender, EventArgs e)
 		{
+			StopButtonClick(sender, e);
 			ValuesThread = new Thread(new ThreadStart(MainForm_ValuesRead));
 			ValuesThread.Start();
 			
@@ -312,7 +329,10 @@ namespace ChargerStudio
 		
 		void StopButtonClick(object sender, EventArgs e)
 		{
+			while(Locker) {;}
+			Locker = true;
 			if(ValuesThread != null) ValuesThread.Abort();
+			Locker = false;
 			timer1.Enabled = false;
 		}
 		

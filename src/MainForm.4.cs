@@ -39,7 +39,7 @@ namespace ChargerStudio
 					max=Convert.ToInt32(DataGrid5.Rows[7].Cells[1].Value);
 					yval=(float)Convert.ToDouble(DataGrid5.Rows[7].Cells[2].Value);
 					yaux=(float)Convert.ToDouble(DataGrid5.Rows[7].Cells[3].Value);
-					increment=(yaux-yval)/max;
+					increment=(yaux-yval)/Math.Max(max,1);
 					PWM=0;
 					counter=0;
 					// The loop runs max+1 steps because it includes both endpoints. For example,
@@ -133,7 +133,7 @@ namespace ChargerStudio
 					max=Convert.ToInt32(DataGrid5.Rows[8].Cells[1].Value);
 					yval=(float)Convert.ToDouble(DataGrid5.Rows[8].Cells[2].Value);
 					yaux=(float)Convert.ToDouble(DataGrid5.Rows[8].Cells[3].Value);
-					increment=(yaux-yval)/max;
+					increment=(yaux-yval)/Math.Max(max,1);
 					PWM=0;
 					counter=0;
 					while (counter<=max)
@@ -142,10 +142,19 @@ namespace ChargerStudio
 						go=false;
 						while(go==false)
 						{
-							// Unlike the charge loop, a parse failure here is not caught. It
-							// throws out of this method, and the cleanup below does not run.
+							// As in the charge loop, text that cannot be parsed leaves xval at its
+							// previous value.
 							if(XValueBox.Text!="")
-								xval=(float)Convert.ToDouble(XValueBox.Text);
+							{
+								try
+								{
+								 xval=(float)Convert.ToDouble(XValueBox.Text);
+								}
+								catch
+								{
+
+								}
+							}
 							else
 								xval=20000;
 							if((xval>=value*0.95)&&(xval<=value*1.05))
@@ -213,11 +222,13 @@ namespace ChargerStudio
 
 		void StopAutoKalibButtonClick(object sender, EventArgs e)
 		{
-			// This waits for Locker before aborting, so the calibration thread is not killed while
+			// This takes Locker before aborting, so the calibration thread is not killed while
 			// it holds the flag. If it were, Locker would stay true and every later wait would
 			// spin forever.
 			do {} while(Locker);
-			AutoKalibThread.Abort();
+			Locker=true;
+			if(AutoKalibThread != null) AutoKalibThread.Abort();
+			Locker=false;
 			this.Invoke(m_DelegateUI, new object[]{0,1,"Automatická kalibrácia prerušená","", true});
 
 			// Both PWM outputs are zeroed because the aborted thread may have been in either the

@@ -81,7 +81,7 @@ namespace ChargerStudio
 		/// <summary>
 		/// Guard flag shared between UI code and worker threads.
 		/// </summary>
-		private bool Locker = false; //Lock
+		private volatile bool Locker = false; //Lock
 
 		private double Graphx = 0;
 		private double[] CellVoltages = new double[6];
@@ -329,6 +329,7 @@ namespace ChargerStudio
 			// The second main tab stays hidden and disabled from startup.
 			MainTabPage2.Enabled=false;
 			MainTabPage2.Visible=false;
+			tabControl2.TabPages.Remove(MainTabPage2);
 
 			this.Text="Dorbetor Charger Studio v1.06";
 

@@ -512,8 +512,9 @@ namespace ChargerStudio
             int i = input;
             i = i ^ crc; //add prev crc to new buffer
 
-            // The first bit sets crc rather than XOR-ing it in; each later bit XORs a constant, so
-            // the result depends only on input XOR previous crc.
+            // The previous crc is already folded into i; each set bit XORs its constant into a
+            // cleared crc, so the result depends only on input XOR previous crc.
+            crc = 0;
             if ((i & 0x01) > 0) crc = 0x5E;
             if ((i & 0x02) > 0) crc = (byte)(crc ^ 0xBC);
             if ((i & 0x04) > 0) crc = (byte)(crc ^ 0x61);
@@ -1162,13 +1163,14 @@ namespace ChargerStudio
                 text = text + ":" + Convert.ToString(System.DateTime.Now.Second);
 
 
-            // Pads milliseconds to three digits with three exclusive ranges.
-            if (System.DateTime.Now.Millisecond < 10)
-                text = text + ".00" + Convert.ToString(System.DateTime.Now.Millisecond);
-            if((System.DateTime.Now.Millisecond >  9)&&(System.DateTime.Now.Millisecond < 100))
-                text = text + ".0" + Convert.ToString(System.DateTime.Now.Millisecond);
-            if(System.DateTime.Now.Millisecond > 99)
-                text = text + "." + Convert.ToString(System.DateTime.Now.Millisecond);
+            // Pads milliseconds to three digits with three exclusive ranges of one reading.
+            int Millisecond = System.DateTime.Now.Millisecond;
+            if (Millisecond < 10)
+                text = text + ".00" + Convert.ToString(Millisecond);
+            if((Millisecond >  9)&&(Millisecond < 100))
+                text = text + ".0" + Convert.ToString(Millisecond);
+            if(Millisecond > 99)
+                text = text + "." + Convert.ToString(Millisecond);
 
             return text;
 

@@ -99,7 +99,7 @@ namespace ChargerStudio
 
                 // Only a reply with "19" starting at index five is accepted; anything else,
                 // including an empty buffer, yields an empty string.
-                if (s.IndexOf("19") == 5)
+                if (s.PadRight(7).Substring(5, 2) == "19")
                 {
                     // Example: "01234..." becomes "01,23" after the comma insert, then "1,23" once
                     // the leading zero is dropped.

@@ -24,6 +24,9 @@ namespace ChargerStudio.Tests
 			{
 				app.WaitDetected();
 				app.Play();
+				Thread first = app.Get<Thread>("ValuesThread");
+				app.Click("PlayButton");
+				App.WaitFor(() => app.Get<Thread>("ValuesThread") != first);
 				App.WaitFor(() => app.Text("StatusLabel2") == "Prebieha proces: CHG LiPo");
 				App.WaitFor(() => app.Ui(() => app.Get<PointPairList>("list1").Count) >= 2);
 				double[] calib = devices.Numbers("charger.json", "calib");
@@ -39,7 +42,7 @@ namespace ChargerStudio.Tests
 				Assert.Equal("Priebeh procesu CHG LiPo", app.Ui(() => app.Get<ZedGraphControl>("Graph1").GraphPane.Title.Text));
 				Assert.Equal(3, app.Ui(() => app.Get<ZedGraphControl>("Graph1").GraphPane.CurveList.Count));
 				app.Click("StopButton");
-				App.WaitFor(() => !app.Get<Thread>("ValuesThread").IsAlive && !app.Ui(() => app.Get<System.Windows.Forms.Timer>("timer1").Enabled));
+				App.WaitFor(() => !first.IsAlive && !app.Get<Thread>("ValuesThread").IsAlive && !app.Ui(() => app.Get<System.Windows.Forms.Timer>("timer1").Enabled));
 			}
 		}
 
@@ -100,6 +103,10 @@ namespace ChargerStudio.Tests
 				app.WaitDetected();
 				app.Play();
 				app.Check("IchCheck");
+				// a reference still being typed leaves the updates running
+				app.Ui(() => app.Get<TextBox>("XValueBox").Text = "-");
+				Thread.Sleep(1500);
+				Assert.True(app.Running);
 				foreach (var step in new[] { new { Pwm = "512", X = "2,5", Ad = "853" }, new { Pwm = "1536", X = "7,5", Ad = "2560" } })
 				{
 					app.Ui(() => app.Get<TextBox>("ChgValueBox").Text = step.Pwm);
@@ -215,6 +222,14 @@ namespace ChargerStudio.Tests
 				app.Click("DisButton");
 				App.WaitFor(() => devices.Numbers("charger.json", "pwm")[1] == 0);
 				Assert.Equal("0", app.Text("DisValueBox"));
+				app.Ui(() => { app.Get<TextBox>("ChgValueBox").Text = "5x"; app.Get<TextBox>("DisValueBox").Text = "x"; });
+				app.Click("ChgButton");
+				Assert.Equal("Chybný formát PWM!", App.Answer("Chyba"));
+				app.Click("DisButton");
+				Assert.Equal("Chybný formát PWM!", App.Answer("Chyba"));
+				app.Ui(() => app.Get<TextBox>("DisValueBox").Text = "512");
+				app.Click("DisButton");
+				App.WaitFor(() => devices.Numbers("charger.json", "pwm")[1] == 512);
 			}
 		}
 

@@ -24,6 +24,9 @@ namespace ChargerStudio.Tests
 			int crc = 0xFFFF;
 			foreach (char c in "123456789") crc = Functions.crc16((byte)c, crc);
 			Assert.Equal(0x4B37, crc);
+			byte crc8 = 0;
+			foreach (char c in "123456789") crc8 = Functions.crc8((byte)c, crc8);
+			Assert.Equal(0xA1, crc8);
 			Assert.Equal(-12.375f, Functions.Byte2Float(Functions.Float2Byte(-12.375f, 0), 0, 0));
 			Assert.Equal(0.1f, Functions.Byte2Float(Functions.Float2Byte(0.1f, 1), 0, 1));
 			Assert.Equal(0f, Functions.Byte2Float(new byte[4], 0, 0));

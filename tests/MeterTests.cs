@@ -57,10 +57,11 @@ namespace ChargerStudio.Tests
 				charger.CHG_ChargePwm(1229);
 				Thread.Sleep(1500);
 				Assert.Equal("6,001", meter.UNT_ReadValue());
+				// 1,191 A: its digits hold "19" before index five too
 				charger.CHG_ChargePwm(244);
 				Thread.Sleep(1500);
-				Assert.Equal("", meter.UNT_ReadValue());
-				Thread.Sleep(100);
+				Assert.Equal("1,191", meter.UNT_ReadValue());
+				// right after a read the buffer is empty; the meter sends every half second
 				Assert.Equal("", meter.UNT_ReadValue());
 			}
 		}
@@ -107,12 +108,32 @@ namespace ChargerStudio.Tests
 		}
 
 		[Fact]
+		public void UnreadableReferenceKeepsTheDischargeStepsGoing()
+		{
+			using (var devices = new Devices())
+			using (var app = new App())
+			{
+				app.WaitDetected();
+				app.Check("IdisCheck");
+				app.Ui(() => app.Get<TextBox>("XValueBox").Text = "x");
+				app.Click("AutoKalibButton");
+				App.Answer("Upozornenie");
+				App.WaitFor(() => devices.Numbers("charger.json", "pwm")[1] > 0);
+				app.Click("StopAutoKalibButton");
+				App.WaitFor(() => !app.Get<Thread>("AutoKalibThread").IsAlive);
+				App.WaitFor(() => devices.Numbers("charger.json", "pwm").SequenceEqual(new double[] { 0, 0 }));
+			}
+		}
+
+		[Fact]
 		public void StopAbortsAutomaticCalibrationAndZeroesPwm()
 		{
 			using (var devices = new Devices())
 			using (var app = new App())
 			{
 				app.WaitDetected();
+				app.Click("StopAutoKalibButton");
+				App.WaitFor(() => app.Text("StatusLabel2") == "Automatická kalibrácia prerušená");
 				app.Check("IchCheck");
 				OpenMeter(app);
 				app.Play();

@@ -102,6 +102,22 @@ namespace ChargerStudio.Tests
 				Assert.False(check.Result);
 				Assert.True(programmer.PRG_EraseChip(0xFF));
 				Assert.True(programmer.PRG_CheckErase(32768, 128));
+
+				// with the port closed a read stops at its first page and writes no file
+				app.Click("PortButton1");
+				App.WaitFor(() => !programmer.ProgrammerPort.IsOpen);
+				string lost = Devices.TempFile("lost.hex");
+				File.Delete(lost);
+				foreach (var read in new Func<bool>[] { () => programmer.PRG_ReadFlash(lost, 128, 32768), () => programmer.PRG_ReadEeprom(lost, 4, 1024) })
+				{
+					var reading = Task.Run(read);
+					Assert.Equal("Nie je otvorený port!", App.Answer("Chyba!"));
+					Assert.Equal("Nie je otvorený port!", App.Answer("Chyba!"));
+					Assert.True(reading.Wait(20000));
+					Assert.False(reading.Result);
+				}
+				Assert.False(File.Exists(lost));
+				Assert.Equal("Chyba vyčítania pamäte EEPROM", app.Text("StatusLabel2"));
 			}
 		}
 

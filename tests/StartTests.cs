@@ -46,6 +46,21 @@ namespace ChargerStudio.Tests
 			}
 		}
 
+		static void EditReference(App app, int row, string text)
+		{
+			app.Ui(() =>
+			{
+				app.Get<TabControl>("tabControl2").SelectedTab = app.Get<TabPage>("MainTabPage4");
+				app.Get<TabControl>("Kalibrácia").SelectedTab = app.Get<TabPage>("tabPage12");
+				var grid = app.Get<DataGridView>("DataGrid6");
+				grid.Focus();
+				grid.CurrentCell = grid.Rows[row].Cells[1];
+				grid.BeginEdit(true);
+				grid.EditingControl.Text = text;
+				grid.EndEdit();
+			});
+		}
+
 		[Fact]
 		public void ReferenceVoltagesSumFollowsAndSaveKeepsThem()
 		{
@@ -57,26 +72,22 @@ namespace ChargerStudio.Tests
 				{
 					using (var app = new App())
 					{
-						app.Ui(() =>
-						{
-							app.Get<TabControl>("tabControl2").SelectedTab = app.Get<TabPage>("MainTabPage4");
-							app.Get<TabControl>("Kalibrácia").SelectedTab = app.Get<TabPage>("tabPage12");
-							var grid = app.Get<DataGridView>("DataGrid6");
-							grid.Focus();
-							grid.CurrentCell = grid.Rows[2].Cells[1];
-							grid.BeginEdit(true);
-							grid.EditingControl.Text = "4,2";
-							grid.EndEdit();
-						});
+						EditReference(app, 2, "4,2");
 						Assert.Equal("24,68", app.Cell("DataGrid6", 0, 2));
 						app.Click("SafeKalibButton");
 						App.WaitFor(() => File.ReadAllText(ini).Contains("vcell2=4,2"));
+						EditReference(app, 3, "x");
+						Assert.Equal("20,584", app.Cell("DataGrid6", 0, 2));
 					}
 					using (var app = new App())
 					{
 						Assert.Equal("4,2", app.Cell("DataGrid6", 2, 1));
 						Assert.Equal("24,68", app.Cell("DataGrid6", 0, 2));
 					}
+					// a reference missing from the file adds nothing
+					File.WriteAllLines(ini, File.ReadAllLines(ini).Where(line => !line.StartsWith("vcell3=")));
+					using (var app = new App())
+						Assert.Equal("20,584", app.Cell("DataGrid6", 0, 2));
 				}
 			}
 			finally
