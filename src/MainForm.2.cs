@@ -175,26 +175,12 @@ namespace ChargerStudio
 			DataGrid6.Rows[5].Cells[1].Value = m_IniFile.IniReadValue("kalib", "vcell5");
 			DataGrid6.Rows[6].Cells[1].Value = m_IniFile.IniReadValue("kalib", "vcell6");
 
-			Single Sum = 0.0f;
-
-			for (Int32 index = 1; index < 7; index++)
-			{
-				// An empty or unreadable reference adds nothing to the sum.
-				try
-				{
-					Sum +=  (Single) System.Convert.ToDouble(DataGrid6.Rows[index].Cells[1].Value);
-				}
-				catch
-				{
-				}
-			}
-
-			DataGrid6.Rows[0].Cells[2].Value = System.Convert.ToString(Sum);
+			DataGrid6CellEndEdit(this, null);
 		}
 
 		/// <summary>
-		/// Recomputes the same cell sum as during initialisation whenever a reference cell is
-		/// edited.
+		/// Sums the reference cells into the Vbat row, at initialisation and whenever a
+		/// reference cell is edited.
 		/// </summary>
 		private void DataGrid6CellEndEdit(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
