@@ -217,12 +217,9 @@ namespace ChargerStudio
         // -----------------------------------------------------------------------------------------
         public bool PRG_SpiEnable(byte status)
         {
-            byte[] b;
-            byte[] c;
             byte[] a = new byte[] { 0x78, 16, 0, 0x95, 0, 1, 1, 0 };
             a[7] = status;
-            b = a;
-            c = PRG_SendPacket(b, 8);
+            byte[] c = PRG_SendPacket(a, 8);
             if (c[0] != 0)
                 return true;
             else
@@ -246,12 +243,9 @@ namespace ChargerStudio
         // Reset chipu
         public bool PRG_ResetChip(byte status)
         {
-            byte[] b;
-            byte[] c;
             byte[] a = new byte[] { 0x78, 16, 0, 0x91, 0, 1, 1, 0 };
             a[7] = status;
-            b = a;
-            c = PRG_SendPacket(b, 8);
+            byte[] c = PRG_SendPacket(a, 8);
             if (c[0] != 0)
                 return true;
             else
@@ -261,12 +255,9 @@ namespace ChargerStudio
         // Vymazanie chipu
         public bool PRG_EraseChip(byte status)
         {
-            byte[] b;
-            byte[] c;
             byte[] a = new byte[] { 0x78, 16, 0, 0x92, 0, 1, 1, 0 };
             a[7] = status;
-            b = a;
-            c = PRG_SendPacket(b, 8);
+            byte[] c = PRG_SendPacket(a, 8);
             if (c[0] != 0)
                 return true;
             else
@@ -349,20 +340,17 @@ namespace ChargerStudio
         // Zapis bytu do EEPROM
         public bool PRG_WriteEepromByte(int addr, byte val)
         {
-            byte[] b;
             byte[] ret;
             byte[] a = new byte[] { 0x78, 16, 0, 0xa2, 0, 1, 2, 0, 0 };
             a[7] = (byte)((addr >> 8) & 0xff);
             a[8] = (byte)(addr & 0xff);
-            b = a;
-            ret = PRG_SendPacket(b, 9);
+            ret = PRG_SendPacket(a, 9);
 
             if (ret[0] != 0)
             {
                 a = new byte[] { 0x78, 16, 0, 0xa0, 0, 1, 1, 0 };
                 a[7] = val;
-                byte[] tmp = a;
-                ret = PRG_SendPacket(tmp, 8);
+                ret = PRG_SendPacket(a, 8);
                 if (ret[0] != 0)
                     return true;
             }
@@ -373,13 +361,11 @@ namespace ChargerStudio
         // Citanie bytu z EEPROM
         public byte PRG_ReadEepromByte(int addr)
         {
-            byte[] b;
             byte[] ret;
             byte[] a = new byte[] { 0x78, 16, 0, 0xa2, 0, 1, 2, 0, 0 };
             a[7] = (byte)((addr >> 8) & 0xff);
             a[8] = (byte)(addr & 0xff);
-            b = a;
-            ret = PRG_SendPacket(b, 9);
+            ret = PRG_SendPacket(a, 9);
 
             if (ret[0] != 0)
             {
@@ -395,18 +381,16 @@ namespace ChargerStudio
         // Nacitanie FLASH pamate
         public byte[] PRG_ReadFlashPage(int addr, int bytes)
         {
-            byte[] ret = new byte[512];
+            byte[] ret;
             byte[] buffer = new byte[bytes];
             byte[] tmp;
-            byte[] b;
 
             // Nastavenie adries na citanie
             byte[] a = new byte[] { 0x78, 16, 0, 0x9c, 0, 1, 3, 0, 0, 0 };
             a[7] = (byte)(bytes / 2);
             a[8] = (byte)((addr >> 8) & 0xff);
             a[9] = (byte)(addr & 0xff);
-            b = a;
-            ret = PRG_SendPacket(b, 10);
+            ret = PRG_SendPacket(a, 10);
             if (ret[0] != 0)
             {
                 tmp = new byte[] { 0x78, 3, 0, 0x99, 0, 1 };
@@ -425,18 +409,16 @@ namespace ChargerStudio
         // Nacitanie EEPROM pamate
         public byte[] PRG_ReadEepromPage(int addr, int bytes)
         {
-            byte[] ret = new byte[256];
+            byte[] ret;
             byte[] buffer = new byte[bytes];
             byte[] tmp;
-            byte[] b;
 
             // Nastavenie adries na citanie
             byte[] a = new byte[] { 0x78, 16, 0, 0x9c, 0, 1, 3, 0, 0, 0 };
             a[7] = (byte)bytes;
             a[8] = (byte)((addr >> 8) & 0xff);
             a[9] = (byte)(addr & 0xff);
-            b = a;
-            ret = PRG_SendPacket(b, 10);
+            ret = PRG_SendPacket(a, 10);
             if (ret[0] != 0)
             {
                 tmp = new byte[] { 0x78, 3, 0, 0x9A, 0, 1 };
@@ -460,16 +442,14 @@ namespace ChargerStudio
 
             if (!PRG_SerialCheck()) return false;
             // Reset with 255 is sent before the fuse write; its result is not checked.
-            PRG_ResetChip((byte)255);
+            PRG_ResetChip(255);
 
-            byte[] b;
             byte[] ret;
             byte[] a = new byte[] { 0x78, 16, 0, 0x98, 0, 1, 3, 0, 0, 0 };
             a[7] = low;
             a[8] = high;
             a[9] = extended;
-            b = a;
-            ret = PRG_SendPacket(b, 10);
+            ret = PRG_SendPacket(a, 10);
             if (ret[0] != 0)
             {
                 m_MainForm.Invoke(m_MainForm.m_DelegateUI, 0, 1, "Neprebieha žiadna operácia", "", false);
@@ -497,7 +477,7 @@ namespace ChargerStudio
                 PRG_SpiEnable(0);
                 Thread.Sleep(1000);
                 PRG_SpiEnable(255);
-                PRG_ResetChip((byte)255);
+                PRG_ResetChip(255);
                 byte[] a = new byte[] { 0x78, 3, 0, 0x9b, 0, 1 };
                 c = PRG_SendPacket(a, 6);
                 // A closed port leaves all three fuse bytes at zero.
@@ -544,14 +524,13 @@ namespace ChargerStudio
             // need not be a multiple of bytes and the last page reads past d.n into the buffer.
             int pagenum, t;
             Globals.Binardata d = new Globals.Binardata();
-            d.buff = new byte[262144];
             byte[] tempbuff = new byte[bytes];
             bool again = false, errorflag = false;
             int time = 0;
             bool emptypage = true;
 
             d = Functions.HexToBin(filename);
-            PRG_ResetChip((byte)255);
+            PRG_ResetChip(255);
             pagenum = 0;
 
             while ((bytes * pagenum) < d.n && !errorflag)
@@ -624,13 +603,12 @@ namespace ChargerStudio
         {
             int pagenum, t;
             Globals.Binardata d = new Globals.Binardata();
-            d.buff = new byte[65536];
             byte[] tempbuff = new byte[bytes];
             bool again = false, errorflag = false;
             int time = 0;
 
             d = Functions.HexToBin(filename);
-            PRG_ResetChip((byte)255);
+            PRG_ResetChip(255);
             pagenum = 0;
 
             while ((bytes * pagenum) < d.n && !errorflag)
@@ -701,14 +679,13 @@ namespace ChargerStudio
         {
             int pagenum;
             Globals.Binardata d = new Globals.Binardata();
-            d.buff = new byte[262144];
             byte[] tempbuff = new byte[bytes];
             byte[] tempbuff2 = new byte[bytes];
             bool errorflag = false;
             bool emptypage = true;
 
             d = Functions.HexToBin(filename);
-            PRG_ResetChip((byte)255);
+            PRG_ResetChip(255);
             pagenum = 0;
 
             while ((bytes * pagenum) < d.n && !errorflag)
@@ -777,13 +754,12 @@ namespace ChargerStudio
             bytes = 128;
             int pagenum;
             Globals.Binardata d = new Globals.Binardata();
-            d.buff = new byte[65536];
             byte[] tempbuff = new byte[bytes];
             byte[] tempbuff2 = new byte[bytes];
             bool errorflag = false;
 
             d = Functions.HexToBin(filename);
-            PRG_ResetChip((byte)255);
+            PRG_ResetChip(255);
             pagenum = 0;
 
             while ((bytes * pagenum) < d.n && !errorflag)
@@ -846,7 +822,7 @@ namespace ChargerStudio
             d.buff = new byte[65536];
             byte[] tempbuff = new byte[bytes];
 
-            PRG_ResetChip((byte)255);
+            PRG_ResetChip(255);
             
             // Cyklus na precitanie celej pamete
             for (int i = 0; (bytes * i) < Size; i++)
@@ -895,7 +871,7 @@ namespace ChargerStudio
             d.buff = new byte[262144];
             byte[] tempbuff = new byte[bytes];
 
-            PRG_ResetChip((byte)255);
+            PRG_ResetChip(255);
 
             // Cyklus na precitanie celej pamete
             for (int i = 0; (bytes * i) < Size; i++)
@@ -943,7 +919,7 @@ namespace ChargerStudio
             // Vymaz buffer
             for (int i = 0; i < 262144; i++) d.buff[i] = 255;
             d.n = flashsize;
-            PRG_ResetChip((byte)255);
+            PRG_ResetChip(255);
             pagenum = 0;
 
             while ((bytes * pagenum) < d.n && !errorflag)
