@@ -51,7 +51,7 @@ namespace ChargerStudio
 						default:
 							break;
 					}
-					x[i] = (float)Convert.ToSingle(DataGrid3.Rows[i].Cells[index + 1].Value);
+					x[i] = Convert.ToSingle(DataGrid3.Rows[i].Cells[index + 1].Value);
 					x[0] = 0;
 					CalIndex++;
 				}
@@ -617,7 +617,7 @@ namespace ChargerStudio
 				return;
 			}
 			
-			while(!m_AvrProgrammer.PRG_ProgramFlash(LoaderFlashBox.Text, FlashPageBytes))
+			if(!m_AvrProgrammer.PRG_ProgramFlash(LoaderFlashBox.Text, FlashPageBytes))
 			{
 				m_AvrProgrammer.PRG_SpiEnable(0);
 				return;

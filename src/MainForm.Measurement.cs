@@ -550,7 +550,7 @@ namespace ChargerStudio
 			{
 				String[] Row = new String[10];
 				DataGrid2.Rows.Add(Row);
-				DataGrid2.Rows[DataGrid2.Rows.Count-1].Cells[1].Value = System.Convert.ToString(XValueBox.Text);
+				DataGrid2.Rows[DataGrid2.Rows.Count-1].Cells[1].Value = XValueBox.Text;
 
 				// Copies the time, X and Y cells between the last two rows. This leaves a sample
 				// row above the live row before the fit is recomputed.

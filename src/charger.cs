@@ -350,7 +350,7 @@ namespace ChargerStudio
             command[6] = 0x01;
             command[7] = mode;
 
-            byte[] ret = CHG_SendPacket(command, 8); //send and wait for answer
+            CHG_SendPacket(command, 8); //send and wait for answer
             
         }
 
@@ -370,7 +370,7 @@ namespace ChargerStudio
             command[7] = (byte)((pwm >> 8) & 0xFF);
             command[8] = (byte)(pwm & 0xFF);
 
-            byte[] ret = CHG_SendPacket(command, 9); //send and wait for answer
+            CHG_SendPacket(command, 9); //send and wait for answer
 
         }
 
@@ -388,7 +388,7 @@ namespace ChargerStudio
             command[7] = (byte)((pwm >> 8) & 0xFF);
             command[8] = (byte)(pwm & 0xFF);
 
-            byte[] ret = CHG_SendPacket(command, 9); //send and wait for answer
+            CHG_SendPacket(command, 9); //send and wait for answer
 
         }
 
@@ -408,7 +408,7 @@ namespace ChargerStudio
             {
                 // The length byte divided by 4 gives the number of config items. For example, a
                 // length of 32 gives 8 items, read from offsets 3, 7, ... 31.
-                items = (int)buff[2] / 4; //four bytes consists one config item
+                items = buff[2] / 4; //four bytes consists one config item
                 //extract values int array, values are 4 bytes long
                 for (i = 0; i < items; i++)
                 {
@@ -480,7 +480,6 @@ namespace ChargerStudio
         {
             
             Globals.Binardata bin;
-            bin.buff = new byte[0x40000];
             byte[] data_buffer = new byte[bytes];
             bool error_flag=false;
             bool done_flag;

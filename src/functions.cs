@@ -40,8 +40,8 @@ namespace ChargerStudio
             String text = String.Empty;
             // Values are nibbles 0..15; those above 9 map to 'A'..'F' (65 is 'A'), the rest to
             // '0'..'9' (48 is '0').
-            int ch = Convert.ToChar((Value >> 4) & 0x0f);
-            int cl = Convert.ToChar(Value & 0x0f);
+            int ch = (Value >> 4) & 0x0f;
+            int cl = Value & 0x0f;
 
             if (ch > 9)
                 text += Convert.ToChar(ch - 10 + 65);
@@ -150,12 +150,12 @@ namespace ChargerStudio
             if (endian != 0)//MSB first
             {
                 val = buff[offset];
-                val = (int)((val << 8) + buff[offset + 1]);
+                val = (val << 8) + buff[offset + 1];
             }
             else//LSB first
             {
                 val = buff[offset + 1];
-                val = (int)((val << 8) + buff[offset]);
+                val = (val << 8) + buff[offset];
             }
 
             return val;
@@ -500,7 +500,7 @@ namespace ChargerStudio
             int i = input;
             i = i ^ crc; //add prev crc to new buffer
                        
-            crc = (int)(crc16l[i & 0x0f] ^ crc16h[(i >> 4) & 0x0f] ^ (crc >> 8));
+            crc = crc16l[i & 0x0f] ^ crc16h[(i >> 4) & 0x0f] ^ (crc >> 8);
             return crc;
         }
 
