@@ -525,7 +525,7 @@ namespace ChargerStudio
             int pagenum, t;
             Globals.Binardata d = new Globals.Binardata();
             byte[] tempbuff = new byte[bytes];
-            bool again = false, errorflag = false;
+            bool done = false, errorflag = false;
             int time = 0;
             bool emptypage = true;
 
@@ -546,17 +546,17 @@ namespace ChargerStudio
                 }
 
                 // Zapis strany do pamate flahs
-                again = false;
+                done = false;
                 // The retry limit counts changes of the wall-clock second, so the timeout is about
                 // 4 to 5 seconds per page, not an exact span.
                 time = System.DateTime.Now.Second;
                 t = 0;
-                while (!again)
+                while (!done)
                 {
                     if (!emptypage)
-                        again = PRG_LoadFlashPage(pagenum, tempbuff, bytes);
+                        done = PRG_LoadFlashPage(pagenum, tempbuff, bytes);
                     else
-                        again = true;
+                        done = true;
 
                     // Progress percent is integer math, e.g. page 10 of 128-byte pages with d.n
                     // 4096 gives 31%.
@@ -570,7 +570,7 @@ namespace ChargerStudio
                     if (t >= 5)
                     {
                         errorflag = true;
-                        again = true;
+                        done = true;
                     }
                 }
                 if (!errorflag)
@@ -604,7 +604,7 @@ namespace ChargerStudio
             int pagenum, t;
             Globals.Binardata d = new Globals.Binardata();
             byte[] tempbuff = new byte[bytes];
-            bool again = false, errorflag = false;
+            bool done = false, errorflag = false;
             int time = 0;
 
             d = Functions.HexToBin(filename);
@@ -620,17 +620,17 @@ namespace ChargerStudio
                 }
 
                 // Zapis strany do pamate EEPROM
-                again = false;
+                done = false;
                 time = System.DateTime.Now.Second;
                 t = 0;
-                while (!again)
+                while (!done)
                 {   
                     // With bytes equal to 1 each byte is written with the address-then-value pair,
                     // and pagenum is then a byte address.
                     if (bytes > 1) 
-                        again = PRG_LoadEepromPage(pagenum, tempbuff, bytes); 
+                        done = PRG_LoadEepromPage(pagenum, tempbuff, bytes); 
                     else
-                        again = PRG_WriteEepromByte(pagenum, tempbuff[0]);
+                        done = PRG_WriteEepromByte(pagenum, tempbuff[0]);
 
                     m_MainForm.Invoke(m_MainForm.m_DelegateUI, bytes * pagenum,
                           d.n, "Zapisujem EEPROM " + Convert.ToString((pagenum * bytes * 100) / d.n) + "%", "", false);
@@ -643,7 +643,7 @@ namespace ChargerStudio
                     if (t >= 5)
                     {
                         errorflag = true;
-                        again = true;
+                        done = true;
                     }
                 }
                 if (!errorflag)

@@ -353,7 +353,7 @@ namespace ChargerStudio
                 b[2] = (byte)(b[2] & 0x7f);
             }
 
-            int zap = b[3];
+            int rawExponent = b[3];
             int exponent = b[3] - 0x7f;
 
             // The mantissa starts at the implicit leading 1; the 23 stored bits add 1/2, 1/4 and
@@ -378,7 +378,7 @@ namespace ChargerStudio
             }
 
             // A zero exponent (zero and denormals) has no implicit 1 and decodes to 0.
-            if (zap == 0) return 0;
+            if (rawExponent == 0) return 0;
             float ret = sign * (float)Math.Pow(2, exponent) * val;
                         
             return ret;
@@ -581,7 +581,7 @@ namespace ChargerStudio
             int i = 0;
             int j = 0;
 
-            int offset1 = 0;
+            int checksum = 0;
             int offset2 = 0;
 
             //*************************************************************
@@ -591,30 +591,30 @@ namespace ChargerStudio
             System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(fs);
 
             //****           GET INFORMATION LENGTH                 ****
-            int ifdest = bd.n;
+            int length = bd.n;
             //****        WRITE INFORMATION TO THE FILE             ***
-            for (int fileindex = 0; fileindex < ifdest; )
+            for (int fileindex = 0; fileindex < length; )
             {
-                offset1 = 0;
+                checksum = 0;
                 buffget[0] = ':';
-                // offset1 carries the record checksum: the sum of the length, both address bytes
+                // The record checksum is the sum of the length, both address bytes
                 // and every data byte.
-                if ((ifdest - fileindex) >= 16)
+                if ((length - fileindex) >= 16)
                 {
                     text = DebugHex((byte)16);
-                    offset1 = offset1 + 16;
+                    checksum = checksum + 16;
                 }
                 else
                 {
-                    text = DebugHex((byte)(ifdest - fileindex));
-                    offset1 = offset1 + (ifdest - fileindex);
+                    text = DebugHex((byte)(length - fileindex));
+                    checksum = checksum + (length - fileindex);
                 }
                 buffget[1] = text[0];
                 buffget[2] = text[1];
 
                 // The record address is relative to the current segment base offset2.
-                offset1 = offset1 + (((j - offset2) >> 8) & 0xff);
-                offset1 = offset1 + ((j - offset2) & 0xff);
+                checksum = checksum + (((j - offset2) >> 8) & 0xff);
+                checksum = checksum + ((j - offset2) & 0xff);
 
                 text = DebugHex2(j - offset2);
                 buffget[3] = text[0];
@@ -631,14 +631,14 @@ namespace ChargerStudio
                 {
                     text = DebugHex(bd.buff[fileindex]);
 
-                    offset1 = offset1 + bd.buff[fileindex];
+                    checksum = checksum + bd.buff[fileindex];
 
                     buffget[i] = text[0];
                     buffget[i + 1] = text[1];
 
 
                     fileindex++;
-                    if (fileindex >= ifdest)
+                    if (fileindex >= length)
                     {
                         i = i + 2;
                         break;
@@ -647,10 +647,10 @@ namespace ChargerStudio
 
                 // Intel HEX checksum is the two's complement of the low byte of the sum, e.g. a
                 // sum of 0x1234 gives 0xCC.
-                offset1 = 0x100 - (offset1 & 0xff);
-                offset1 = offset1 & 0xff;
+                checksum = 0x100 - (checksum & 0xff);
+                checksum = checksum & 0xff;
 
-                text = DebugHex((byte)offset1);
+                text = DebugHex((byte)checksum);
                 buffget[i + 0] = text[0];
                 buffget[i + 1] = text[1];
 
@@ -665,25 +665,25 @@ namespace ChargerStudio
                     offset2 = offset2 + 0x10000;
                     //****           WRITE SEG CODE             **
 
-                    offset1 = 0;
+                    checksum = 0;
                     buffget[0] = ':';
                     buffget[1] = '0';
                     buffget[2] = '2';
                     // A type 02 record carries two data bytes; the length 2 and type 2 both go
                     // into the checksum.
-                    offset1 = offset1 + 2;
+                    checksum = checksum + 2;
                     buffget[3] = '0';
                     buffget[4] = '0';
                     buffget[5] = '0';
                     buffget[6] = '0';
                     buffget[7] = '0';
                     buffget[8] = '2';
-                    offset1 = offset1 + 2;
+                    checksum = checksum + 2;
 
                     ///*******************************************
 
-                    offset1 = offset1 + ((offset2 >> 12) & 0xff);
-                    offset1 = offset1 + ((offset2 >> 4) & 0xff);
+                    checksum = checksum + ((offset2 >> 12) & 0xff);
+                    checksum = checksum + ((offset2 >> 4) & 0xff);
 
                     text = DebugHex2((offset2 >> 4) & 0xffff);
                     buffget[9] = text[0];
@@ -691,10 +691,10 @@ namespace ChargerStudio
                     buffget[11] = text[2];
                     buffget[12] = text[3];
 
-                    offset1 = 0x100 - (offset1 & 0xff);
-                    offset1 = offset1 & 0xff;
+                    checksum = 0x100 - (checksum & 0xff);
+                    checksum = checksum & 0xff;
 
-                    text = DebugHex((byte)offset1);
+                    text = DebugHex((byte)checksum);
                     buffget[13] = text[0];
                     buffget[14] = text[1];
 
