@@ -11,9 +11,9 @@ namespace ChargerStudio
 		{
 			int counter = 0;
 			float value = 0;
-			float yval = 0;
-			float yaux = 0;
-			int max = 0;
+			float start = 0;
+			float end = 0;
+			int steps = 0;
 			float increment = 0;
 			bool go;
 			float xval = 0;
@@ -36,18 +36,18 @@ namespace ChargerStudio
 				if(IchCheck.Checked)
 				{
 					AutokalibChannel=1;
-					max=Convert.ToInt32(DataGrid5.Rows[7].Cells[1].Value);
-					yval=(float)Convert.ToDouble(DataGrid5.Rows[7].Cells[2].Value);
-					yaux=(float)Convert.ToDouble(DataGrid5.Rows[7].Cells[3].Value);
-					increment=(yaux-yval)/Math.Max(max,1);
+					steps=Convert.ToInt32(DataGrid5.Rows[7].Cells[1].Value);
+					start=(float)Convert.ToDouble(DataGrid5.Rows[7].Cells[2].Value);
+					end=(float)Convert.ToDouble(DataGrid5.Rows[7].Cells[3].Value);
+					increment=(end-start)/Math.Max(steps,1);
 					PWM=0;
 					counter=0;
-					// The loop runs max+1 steps because it includes both endpoints. For example,
-					// with start 0, end 2 and max 4, the increment is 0.5 and the targets are 0,
+					// The loop runs steps+1 times because it includes both endpoints. For example,
+					// with start 0, end 2 and steps 4, the increment is 0.5 and the targets are 0,
 					// 0.5, 1, 1.5 and 2.
-					while (counter<=max)
+					while (counter<=steps)
 					{
-						value=yval+counter*increment;
+						value=start+counter*increment;
 						go=false;
 						delay=10;
 						// This stays on one target until the reference reading falls within ±5% of
@@ -73,7 +73,7 @@ namespace ChargerStudio
 								xval=20000;
 							if((xval>=value*0.95)&&(xval<=value*1.05))
 							{
-								this.Invoke(m_DelegateUI, new object[]{counter,max,"Hodnota nastavená","Čakám na stabilizáciu 5s", true});
+								this.Invoke(m_DelegateUI, new object[]{counter,steps,"Hodnota nastavená","Čakám na stabilizáciu 5s", true});
 								Thread.Sleep(5000);
 								this.Invoke(m_DelegateSample);
 								go=true;
@@ -111,7 +111,7 @@ namespace ChargerStudio
 								}
 
 							}
-							this.Invoke(m_DelegateUI, new object[]{counter,max,"Charge PWM: "+Convert.ToString(PWM),"Pozadujem prud: "+Convert.ToString(value)+"A", true});
+							this.Invoke(m_DelegateUI, new object[]{counter,steps,"Charge PWM: "+Convert.ToString(PWM),"Pozadujem prud: "+Convert.ToString(value)+"A", true});
 
 							Thread.Sleep(delay);
 						}
@@ -130,15 +130,15 @@ namespace ChargerStudio
 				if(IdisCheck.Checked)
 				{
 					AutokalibChannel=2;
-					max=Convert.ToInt32(DataGrid5.Rows[8].Cells[1].Value);
-					yval=(float)Convert.ToDouble(DataGrid5.Rows[8].Cells[2].Value);
-					yaux=(float)Convert.ToDouble(DataGrid5.Rows[8].Cells[3].Value);
-					increment=(yaux-yval)/Math.Max(max,1);
+					steps=Convert.ToInt32(DataGrid5.Rows[8].Cells[1].Value);
+					start=(float)Convert.ToDouble(DataGrid5.Rows[8].Cells[2].Value);
+					end=(float)Convert.ToDouble(DataGrid5.Rows[8].Cells[3].Value);
+					increment=(end-start)/Math.Max(steps,1);
 					PWM=0;
 					counter=0;
-					while (counter<=max)
+					while (counter<=steps)
 					{
-						value=yval+counter*increment;
+						value=start+counter*increment;
 						go=false;
 						while(go==false)
 						{
@@ -159,7 +159,7 @@ namespace ChargerStudio
 								xval=20000;
 							if((xval>=value*0.95)&&(xval<=value*1.05))
 							{
-								this.Invoke(m_DelegateUI, new object[]{counter,max,"Hodnota nastavená","Čakám na stabilizáciu 5s", true});
+								this.Invoke(m_DelegateUI, new object[]{counter,steps,"Hodnota nastavená","Čakám na stabilizáciu 5s", true});
 								Thread.Sleep(5000);
 								this.Invoke(m_DelegateSample);
 								go=true;
@@ -187,7 +187,7 @@ namespace ChargerStudio
 									this.Invoke(m_DelegateSliders, new object[]{0,PWM});
 								}
 							}
-							this.Invoke(m_DelegateUI, new object[]{counter,max,"Discharge PWM: "+Convert.ToString(PWM),"Pozadujem prud: "+Convert.ToString(value)+"A", true});
+							this.Invoke(m_DelegateUI, new object[]{counter,steps,"Discharge PWM: "+Convert.ToString(PWM),"Pozadujem prud: "+Convert.ToString(value)+"A", true});
 							Thread.Sleep(100);
 						}
 						counter++;

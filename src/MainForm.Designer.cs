@@ -64,7 +64,7 @@ namespace ChargerStudio
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.groupBox3 = new System.Windows.Forms.GroupBox();
-			this.V = new System.Windows.Forms.Label();
+			this.VbatLabel = new System.Windows.Forms.Label();
 			this.VbatBox = new System.Windows.Forms.TextBox();
 			this.VbatAdBox = new System.Windows.Forms.TextBox();
 			this.label1 = new System.Windows.Forms.Label();
@@ -675,7 +675,7 @@ namespace ChargerStudio
 			this.groupBox1.Controls.Add(this.label1);
 			this.groupBox1.Controls.Add(this.VbatAdBox);
 			this.groupBox1.Controls.Add(this.VbatBox);
-			this.groupBox1.Controls.Add(this.V);
+			this.groupBox1.Controls.Add(this.VbatLabel);
 			this.groupBox1.Location = new System.Drawing.Point(6, 6);
 			this.groupBox1.Name = "groupBox1";
 			this.groupBox1.Size = new System.Drawing.Size(360, 80);
@@ -725,14 +725,14 @@ namespace ChargerStudio
 			this.groupBox3.TabIndex = 2;
 			this.groupBox3.Text = "Napätie článkov";
 			// 
-			// V
+			// VbatLabel
 			// 
-			this.V.Location = new System.Drawing.Point(10, 22);
-			this.V.Name = "V";
-			this.V.Size = new System.Drawing.Size(70, 20);
-			this.V.TabIndex = 0;
-			this.V.Text = "Vbat";
-			this.V.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+			this.VbatLabel.Location = new System.Drawing.Point(10, 22);
+			this.VbatLabel.Name = "VbatLabel";
+			this.VbatLabel.Size = new System.Drawing.Size(70, 20);
+			this.VbatLabel.TabIndex = 0;
+			this.VbatLabel.Text = "Vbat";
+			this.VbatLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
 			// 
 			// VbatBox
 			// 

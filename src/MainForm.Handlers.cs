@@ -64,11 +64,11 @@ namespace ChargerStudio
 			 Sumx1y1 = Sumx1y1 * CalIndex;
 			 
 			 float Sumx1 = 0;
-			 float Sumx2 = 0;
+			 float Sumy1 = 0;
 			 for(int i = 0; i < CalIndex; i++)
 			 {
 				Sumx1 = Sumx1 + x[i];
-				Sumx2 = Sumx2 + y[i];
+				Sumy1 = Sumy1 + y[i];
 			 }
 			 
 			 float Sumx1x1 = 0;
@@ -78,8 +78,8 @@ namespace ChargerStudio
 			 }
 			 Sumx1x1 = Sumx1x1 * CalIndex;
 			 
-			 float m = (Sumx1y1 - (Sumx1*Sumx2)) / (Sumx1x1 - (Sumx1 * Sumx1));
-			 float b = (Sumx2 - (m*Sumx1)) / CalIndex;
+			 float m = (Sumx1y1 - (Sumx1*Sumy1)) / (Sumx1x1 - (Sumx1 * Sumx1));
+			 float b = (Sumy1 - (m*Sumx1)) / CalIndex;
 			 
 			 DataGrid4.Rows[0].Cells[index + 1].Value = Convert.ToString(m);
 			 DataGrid4.Rows[1].Cells[index + 1].Value = Convert.ToString(b);

@@ -774,37 +774,37 @@ namespace ChargerStudio
 						CalIndex++;
 					}
 
-					Single Sum1 = 0.0f;
+					Single SumXY = 0.0f;
 
 					for (index1 = 0; index1 < CalIndex; index1++)
-						Sum1 += x[index1]*y[index1];
+						SumXY += x[index1]*y[index1];
 
-					Sum1 *= CalIndex;
+					SumXY *= CalIndex;
 
-					Single Sum2 = 0.0f;
-					Single Sum3 = 0.0f;
+					Single SumX = 0.0f;
+					Single SumY = 0.0f;
 
 					for (index1 = 0; index1 < CalIndex; index1++)
 					{
-						Sum2 += x[index1];
-						Sum3 += y[index1];
+						SumX += x[index1];
+						SumY += y[index1];
 					}
 
-					Single Sum4 = 0.0f;
+					Single SumXX = 0.0f;
 
 					for (index1 = 0; index1 < CalIndex; index1++)
-						Sum4 += x[index1]*x[index1];
+						SumXX += x[index1]*x[index1];
 
-					Sum4 *= CalIndex;
+					SumXX *= CalIndex;
 
 					// Least-squares fit of y = K·x + Q, with x the AD reading and y the reference
-					// value. Sum1 and Sum4 are pre-multiplied by n, so K = (nΣxy − ΣxΣy)/(nΣx² −
-					// (Σx)²). For example, samples (100, 1) and (200, 2) give Sum1 = 1000, Sum2 =
-					// 300, Sum3 = 3 and Sum4 = 100000, so K = 100/10000 = 0.01 and Q = 0. With one
+					// value. SumXY and SumXX are pre-multiplied by n, so K = (nΣxy − ΣxΣy)/(nΣx² −
+					// (Σx)²). For example, samples (100, 1) and (200, 2) give SumXY = 1000, SumX =
+					// 300, SumY = 3 and SumXX = 100000, so K = 100/10000 = 0.01 and Q = 0. With one
 					// sample, or with all x equal, the denominator is zero. Single division then
 					// yields Infinity or NaN instead of throwing.
-					Single K = (Sum1-Sum2*Sum3)/(Sum4-Sum2*Sum2);
-					Single Q = (Sum3-K*Sum2)/CalIndex;
+					Single K = (SumXY-SumX*SumY)/(SumXX-SumX*SumX);
+					Single Q = (SumY-K*SumX)/CalIndex;
 
 					DataGrid1.Rows[0].Cells[1].Value = System.Convert.ToString(K);
 					DataGrid1.Rows[1].Cells[1].Value = System.Convert.ToString(Q);

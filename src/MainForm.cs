@@ -231,7 +231,7 @@ namespace ChargerStudio
 		private ToolStripTextBox VbatBoxx;
 		private ToolStripLabel toolStripLabel1;
 		private ToolStrip MainStrip;
-		private Label V;
+		private Label VbatLabel;
 		private Label label1;
 		private Label label2;
 		private Label label3;
@@ -533,8 +533,7 @@ namespace ChargerStudio
 			// This must run before DataGrid1.Rows.Clear below, which discards K and Q.
 			DataGrid5.Rows[copy].Cells[4].Value=DataGrid1.Rows[0].Cells[1].Value;
 			DataGrid5.Rows[copy].Cells[5].Value=DataGrid1.Rows[1].Cells[1].Value;
-			// This local hides the Values field for the rest of the method.
-			string[] Values= new string[9];
+			string[] Row= new string[9];
 
 			DataGrid1.Rows.Clear();
 			DataGrid1.ColumnCount=2;
@@ -542,7 +541,7 @@ namespace ChargerStudio
 			DataGrid1.Columns[0].Width=200;
 			DataGrid1.Columns[1].Name="Hodnota Y";
 			// One added row plus the placeholder row give rows 0 and 1 for the K and Q labels.
-			DataGrid1.Rows.Add(Values);
+			DataGrid1.Rows.Add(Row);
 			DataGrid1.Rows[0].Cells[0].Value="Koeficient K";
 			DataGrid1.Rows[1].Cells[0].Value="Koeficient Q";
 
