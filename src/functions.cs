@@ -285,7 +285,7 @@ namespace ChargerStudio
         }
 
         //************************************************************************
-        // KONVERTUJE SCT PO DATUM A CAS
+        // KONVERTUJE DATUM A CAS NA SCT
         //************************************************************************
         public static UInt64 Datum2Sct(int yrs, int mon, int day, int hrs, int min, int sec)
         {
