@@ -288,9 +288,11 @@ namespace ChargerStudio
 					{
 						firmware = "CDB106_" + versioninfo + ".hex";
 						
-						webClient.DownloadFile("http://www.dorbetor.example/updates/" + firmware, Application.StartupPath + "/" + System.IO.Path.GetFileName(firmware));
+						string saved = Application.StartupPath + "/" + System.IO.Path.GetFileName(firmware);
 						
-						FlashFileBox.Text = Application.StartupPath + "/" + System.IO.Path.GetFileName(firmware);
+						webClient.DownloadFile("http://www.dorbetor.example/updates/" + firmware, saved);
+						
+						FlashFileBox.Text = saved;
 						
 						if(ProgrammingThread != null) ProgrammingThread.Join();
 						ProgrammingThread = new Thread(new ThreadStart(WriteFlash));
